@@ -14,7 +14,7 @@ public class ShipMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The character moves toward cube[index] at 5 units per second. Within 0.5 units it moves
-		// on, and the index wraps after 1, so only the first two cubes are used.
+		// on to the next cube, and after the last it starts again at the first.
 		character.transform.LookAt (cube [index].transform);
 		character.transform.position = Vector3.MoveTowards (character.transform.position, cube [index].transform.position, 5 * Time.deltaTime);
 
@@ -22,7 +22,7 @@ public class ShipMovement : MonoBehaviour {
 
 		if (distance <= 0.5f) {
 			index++;
-			if (index == 2) {
+			if (index == cube.Length) {
 				index = 0;
 			}
 		}
