@@ -34,10 +34,7 @@ public class Program {
 			} else {
 				// as Unity's OnClick calls the method that the button is wired to
 				MethodInfo button = script.GetType ().GetMethod (words[0]);
-				if (button == null)
-					Console.WriteLine ("no button " + words[0]);
-				else
-					button.Invoke (script, button.GetParameters ().Length > 0 ? new object[] { words[1] } : null);
+				button.Invoke (script, button.GetParameters ().Length > 0 ? new object[] { words[1] } : null);
 			}
 			Frame ();
 		}

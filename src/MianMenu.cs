@@ -197,6 +197,9 @@ public class MianMenu : MonoBehaviour {
 		Texture2D image = www.texture;
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		// textures hold native memory until destroyed
+		Destroy(screenTexture);
+		Destroy(image);
 		string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("image") + ".png");
 		File.WriteAllBytes(destination, dataToSave);
 
@@ -210,10 +213,11 @@ public class MianMenu : MonoBehaviour {
 
 			//call setAction method of class AndroidJavaObject and with the help of AndroidJavaClass Object pass parameter
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-			//create object of AndroidJavaClass and pass Uri class to get file from particular path
-			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			//create AndroidJavaObject of uriObject and set path 
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
+			//create object of AndroidJavaClass and pass FileProvider class, as Android 7 and later refuse file:// paths
+			AndroidJavaClass uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
+			//create AndroidJavaObject of uriObject, a content:// uri that the receiver may read
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"), Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
+			intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
 			//Attach an uri with an intent for share the image on particular location
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
@@ -223,7 +227,7 @@ public class MianMenu : MonoBehaviour {
 
 
 			//set type of share
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 			//Create Object of AndroidJavaClass and pass UnityPlayer class to get CurrentActivity for enable share mode
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

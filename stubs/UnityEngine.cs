@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using StbImageSharp;
 using StbImageWriteSharp;
 
 namespace UnityEngine {
@@ -54,6 +53,8 @@ namespace UnityEngine {
 		public void StartCoroutine (IEnumerator routine) {
 			PlayerLoop.Step (new PlayerLoop.Routine { steps = routine });
 		}
+
+		public static void Destroy (Texture2D texture) { texture.data = null; }
 	}
 
 	// Runs the scripts of the scene: Awake when added, then each frame Start once, Update, and the
@@ -155,6 +156,8 @@ namespace UnityEngine {
 		// a player on a phone, so the Android share path runs
 		public static bool isEditor = false;
 		public static string loadedLevelName;
+		// a placeholder, as in the store links
+		public static string identifier = "YOUR_APP_PACKAGE";
 		public static string persistentDataPath = Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "player")).FullName;
 
 		public static void LoadLevel (string name) {
@@ -275,13 +278,8 @@ namespace UnityEngine {
 	public class WWW {
 		public Texture2D texture = new Texture2D (8, 8);
 
+		// nothing is read: the scripts don't use the texture
 		public WWW (string url) {
-			string path = url.Substring (url.IndexOf ("://") + 3);
-			if (File.Exists (path)) {
-				ImageResult image = ImageResult.FromMemory (File.ReadAllBytes (path), StbImageSharp.ColorComponents.RedGreenBlue);
-				texture = new Texture2D (image.Width, image.Height);
-				texture.data = image.Data;
-			}
 		}
 	}
 
@@ -291,7 +289,9 @@ namespace UnityEngine {
 		private string name;
 		private List<string> calls = new List<string> ();
 
-		public AndroidJavaObject (string className) { name = className; }
+		public AndroidJavaObject (string className, params object[] args) {
+			name = className + (args.Length > 0 ? "(" + string.Join (", ", args) + ")" : "");
+		}
 
 		public T Call<T> (string method, params object[] args) {
 			calls.Add (method + "(" + string.Join (", ", args) + ")");
@@ -312,11 +312,14 @@ namespace UnityEngine {
 		public T GetStatic<T> (string field) {
 			if (typeof (T) == typeof (string))
 				return (T)(object)(this + "." + field);
+			// Android's value of the one int read, FLAG_GRANT_READ_URI_PERMISSION
+			if (typeof (T) == typeof (int))
+				return (T)(object)1;
 			return (T)(object)new AndroidJavaObject (this + "." + field);
 		}
 
 		public T CallStatic<T> (string method, params object[] args) {
-			return (T)(object)new AndroidJavaObject ((string)args[0]);
+			return (T)(object)new AndroidJavaObject (method, args);
 		}
 	}
 }

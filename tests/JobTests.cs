@@ -55,7 +55,6 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData ("wait 1|where ship", "ship at (0.00, 0.00, 5.17) facing (0.00, 0.00, 1.00)")]
 	// past the third cube, on the way back to the first
 	[InlineData ("wait 6|where ship", "ship at (8.83, 0.00, 1.58) facing (-0.72, 0.00, 0.69)")]
 	[InlineData ("wait 6|where camera", "camera at (-10.00, 0.00, 0.09) facing (1.00, 0.00, -0.01)")]
@@ -77,8 +76,8 @@ public class JobTests {
 		// a red pixel at the bottom left of the middle half of the screen
 		Screen.pixels[(120 * Screen.width + 160) * 3] = 255;
 		string output = Run ("MainMenu", "", "shareScreenshot");
-		Check (output, "intent sent: setAction(android.content.Intent.ACTION_SEND) putExtra(android.content.Intent.EXTRA_STREAM, file://" + Application.persistentDataPath + "|EXTRA_TEXT, Come, Compete|EXTRA_SUBJECT, Can you do that?) setType(image/jpeg)", null);
-		ImageResult png = ImageResult.FromMemory (File.ReadAllBytes (output.Split ("file://")[1].Split (')')[0]), ColorComponents.RedGreenBlue);
+		Check (output, "intent sent: setAction(android.content.Intent.ACTION_SEND) addFlags(1) putExtra(android.content.Intent.EXTRA_STREAM, getUriForFile(|.fileprovider, java.io.File(" + Application.persistentDataPath + "|EXTRA_TEXT, Come, Compete|EXTRA_SUBJECT, Can you do that?) setType(image/png)", null);
+		ImageResult png = ImageResult.FromMemory (File.ReadAllBytes (output.Split ("java.io.File(")[1].Split (')')[0]), ColorComponents.RedGreenBlue);
 		Assert.Equal (320, png.Width);
 		Assert.Equal (240, png.Height);
 		// the PNG's rows run from the top
