@@ -213,10 +213,14 @@ public class MianMenu : MonoBehaviour {
 
 			//call setAction method of class AndroidJavaObject and with the help of AndroidJavaClass Object pass parameter
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+			//Create Object of AndroidJavaClass and pass UnityPlayer class to get CurrentActivity for enable share mode
+			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			//create object of AndroidjavaObject and with help of gtStatic function get CurrentActivity 
+			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			//create object of AndroidJavaClass and pass FileProvider class, as Android 7 and later refuse file:// paths
 			AndroidJavaClass uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
 			//create AndroidJavaObject of uriObject, a content:// uri that the receiver may read
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"), Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
 			intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
 			//Attach an uri with an intent for share the image on particular location
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
@@ -228,11 +232,6 @@ public class MianMenu : MonoBehaviour {
 
 			//set type of share
 			intentObject.Call<AndroidJavaObject>("setType", "image/png");
-
-			//Create Object of AndroidJavaClass and pass UnityPlayer class to get CurrentActivity for enable share mode
-			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			//create object of AndroidjavaObject and with help of gtStatic function get CurrentActivity 
-			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
 			//start activity of share panel
 			currentActivity.Call("startActivity", intentObject); 
